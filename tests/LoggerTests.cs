@@ -16,7 +16,7 @@ namespace Com.HP.App.LogTools.Tests
         private const string Banner = "Starting execution of ledm libraries...";
         private const long LogSize = 2097152;
 
-        private static readonly string TestTempFolder = Path.Combine(Path.GetTempPath(), "logtools-tests-" + Guid.NewGuid().ToString("N"));
+        private static readonly string TestTempFolder = Path.Combine(Path.GetTempPath(), "logtools-tests");
 
         private readonly string m_logPath;
 
