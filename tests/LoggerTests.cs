@@ -7,7 +7,7 @@ namespace Com.HP.App.LogTools.Tests
 
     /// <summary>
     /// All loggers share one file, so these tests run one at a time in this class, each with the
-    /// temp folder pointed at a folder of its own and the log deleted first.
+    /// temp folder pointed at the tests' own folder and the log deleted first.
     /// </summary>
     public class LoggerTests
     {
