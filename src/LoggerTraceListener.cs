@@ -13,6 +13,9 @@ namespace Com.HP.App.LogTools
         // The log file in the temp folder
         private string LogFilePath = System.IO.Path.GetTempPath() + "hpbcommonlibs.log";
 
+        // One lock for every instance, since they all write the same file
+        private static readonly object s_fileLock = new object();
+
         /// <summary>
         /// Initializes the log file path
         /// </summary>
@@ -29,9 +32,9 @@ namespace Com.HP.App.LogTools
         /// <param name="message">Message to log to the file</param>
         public void Write(string message)
         {
-            // The lock is per instance; two listeners, or other processes, writing the same file
-            // are not serialised by it.
-            lock (this)
+            // The lock is shared by all listeners; other processes writing the same file are not
+            // serialised by it.
+            lock (s_fileLock)
             {
                 // Open the file to write
                 using (StreamWriter sw = File.AppendText(m_logFilePath))
@@ -52,7 +55,7 @@ namespace Com.HP.App.LogTools
         {
             // The file is opened and closed for every line, so each entry is on disk when the call
             // returns, at the cost of speed.
-            lock (this)
+            lock (s_fileLock)
             {
                 // Open the file to write
                 using (StreamWriter sw = System.IO.File.AppendText(m_logFilePath))
