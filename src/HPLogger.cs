@@ -143,8 +143,7 @@ namespace Com.HP.App.LogTools
         /// </summary>
         private int DateTimeToMS(DateTime dateTime)
         {
-            int ms = dateTime.Millisecond + (dateTime.Second * 1000) + (dateTime.Minute * 60 * 1000) + (dateTime.Hour * 60 * 60 * 1000);
-            return ms;
+            return dateTime.Millisecond + (dateTime.Second * 1000) + (dateTime.Minute * 60 * 1000) + (dateTime.Hour * 60 * 60 * 1000);
         }
 
         /// <summary>

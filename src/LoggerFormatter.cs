@@ -34,12 +34,9 @@ namespace Com.HP.App.LogTools
         {
             // Local time of day only, so entries carry no date; the session banner written by
             // HPLogger supplies the date.
-            System.DateTime dt = System.DateTime.Now;
-            // DateTime.Now is already local, so this conversion leaves the value unchanged.
-            dt = dt.ToLocalTime();
             // Hundredths of a second, e.g. 14:03:07.42, so two entries within the same 10 ms share
             // a stamp.
-            return dt.ToString("HH:mm:ss.ff");
+            return System.DateTime.Now.ToString("HH:mm:ss.ff");
         }
 
         /// <summary>
